@@ -117,7 +117,7 @@ namespace RALSALIX.CRM
 			application.Invoke(new ShowCompanyHandler(application.UICompanyManager.ShowCompany), new object[] { companies[0] });
 		}
 
-		delegate void ShowContactHandler(Contact contact);
+		delegate void ShowContactHandler(Act.Framework.Contacts.Contact contact);
 		delegate void ShowCompanyHandler(Company company);
 	}
 }

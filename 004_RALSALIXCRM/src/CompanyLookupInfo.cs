@@ -48,11 +48,11 @@ namespace RALSALIX.CRM
 				switch(phoneType)
 				{
 					case "FAX_PHONE":
-						return new Phone(getFieldValue(actFramework, company, "TBL_COMPANY.FAX_PHONE"), PhoneTypes.BusinessPhone);
+						return new Phone(getFieldValue(actFramework, company, "TBL_COMPANY.FAX_PHONE"), PhoneTypes.Business);
 					case "BUSINESS_PHONE":
-						return new Phone(getFieldValue(actFramework, company, "TBL_COMPANY.BUSINESS_PHONE"), PhoneTypes.BusinessPhone);
+						return new Phone(getFieldValue(actFramework, company, "TBL_COMPANY.BUSINESS_PHONE"), PhoneTypes.Business);
 					case "TOLL-FREE_PHONE":
-						return new Phone(getFieldValue(actFramework, company, "TBL_COMPANY.TOLL-FREE_PHONE"), PhoneTypes.BusinessPhone);
+						return new Phone(getFieldValue(actFramework, company, "TBL_COMPANY.TOLL-FREE_PHONE"), PhoneTypes.Business);
 				}
 				// Any phoneType outside the three company columns, including an empty one from the
 				// by-phone constructor, ends here as an error.
@@ -60,7 +60,7 @@ namespace RALSALIX.CRM
 			}
 			else
 				// Yes, Sage ACT! just gave it to us.
-				return new Phone(contactNumber, PhoneTypes.BusinessPhone);
+				return new Phone(contactNumber, PhoneTypes.Business);
 		}
 
 		/// <summary>

@@ -44,19 +44,19 @@ namespace RALSALIX.CRM
 				switch(phoneType)
 				{
 					case "MOBILE_PHONE":
-						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.MOBILE_PHONE"), PhoneTypes.MobilePhone);
+						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.MOBILE_PHONE"), PhoneTypes.Mobile);
 					case "ALTERNATE_PHONE":
 						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.ALTERNATE_PHONE"), PhoneTypes.Other);
 					case "HOME_PHONE":
-						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.HOME_PHONE"), PhoneTypes.HomePhone);
+						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.HOME_PHONE"), PhoneTypes.Home);
 					case "FAX_PHONE":
 						// Fax numbers are reported as business phones, since there is no fax phone
 						// type.
-						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.FAX_PHONE"), PhoneTypes.BusinessPhone);
+						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.FAX_PHONE"), PhoneTypes.Business);
 					case "PAGER_PHONE":
-						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.PAGER_PHONE"), PhoneTypes.MobilePhone);
+						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.PAGER_PHONE"), PhoneTypes.Mobile);
 					case "BUSINESS_PHONE":
-						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.BUSINESS_PHONE"), PhoneTypes.BusinessPhone);
+						return new Phone(getFieldValue(actFramework, contact, "TBL_CONTACT.BUSINESS_PHONE"), PhoneTypes.Business);
 				}
 				// Any phoneType outside the six contact columns, including the empty one from the
 				// by-phone constructor, ends here as an error.
@@ -71,14 +71,14 @@ namespace RALSALIX.CRM
 				// a number in none of them, such as the alternate phone, becomes Other.
 				if (telephoneMatches(shortNumberLookup, comparablePart, getFieldValue(actFramework, contact, "TBL_CONTACT.MOBILE_PHONE")) ||
 					telephoneMatches(shortNumberLookup, comparablePart, getFieldValue(actFramework, contact, "TBL_CONTACT.PAGER_PHONE")))
-					return new Phone(contactNumber, PhoneTypes.MobilePhone);
+					return new Phone(contactNumber, PhoneTypes.Mobile);
 				else
 					if (telephoneMatches(shortNumberLookup, comparablePart, getFieldValue(actFramework, contact, "TBL_CONTACT.FAX_PHONE")) ||
 						telephoneMatches(shortNumberLookup, comparablePart, getFieldValue(actFramework, contact, "TBL_CONTACT.BUSINESS_PHONE")))
-						return new Phone(contactNumber, PhoneTypes.BusinessPhone);
+						return new Phone(contactNumber, PhoneTypes.Business);
 					else
 						if (telephoneMatches(shortNumberLookup, comparablePart, getFieldValue(actFramework, contact, "TBL_CONTACT.HOME_PHONE")))
-							return new Phone(contactNumber, PhoneTypes.HomePhone);
+							return new Phone(contactNumber, PhoneTypes.Home);
 						else
 							return new Phone(contactNumber, PhoneTypes.Other);
 			}

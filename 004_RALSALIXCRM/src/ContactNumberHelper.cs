@@ -1,4 +1,5 @@
 using System;
+using SOLLAVEX.CRM;
 
 namespace RALSALIX.CRM
 {

@@ -16,7 +16,17 @@ namespace RALSALIX.CRM
 		/// <summary>
 		/// A company, actually listed as a company contact.
 		/// </summary>
-		Company
+		Company,
+
+		/// <summary>
+		/// A SugarCRM lead.
+		/// </summary>
+		Lead,
+
+		/// <summary>
+		/// A SugarCRM account.
+		/// </summary>
+		Account
 	}
 
 	/// <summary>

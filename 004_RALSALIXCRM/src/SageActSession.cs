@@ -209,13 +209,13 @@ namespace RALSALIX.CRM
 			// Phone types without a column of their own are stored as the alternate phone.
 			switch (contact.Phone.Type)
 			{
-				case PhoneTypes.BusinessPhone:
+				case PhoneTypes.Business:
 					setFieldValue(actFramework, newContact, "TBL_CONTACT.BUSINESS_PHONE", contact.Phone.Number);
 					break;
-				case PhoneTypes.HomePhone:
+				case PhoneTypes.Home:
 					setFieldValue(actFramework, newContact, "TBL_CONTACT.HOME_PHONE", contact.Phone.Number);
 					break;
-				case PhoneTypes.MobilePhone:
+				case PhoneTypes.Mobile:
 					setFieldValue(actFramework, newContact, "TBL_CONTACT.MOBILE_PHONE", contact.Phone.Number);
 					break;
 				default:
@@ -260,7 +260,7 @@ namespace RALSALIX.CRM
 				actFramework.Histories.CreateHistory(
 					contactList[0],
 					Guid.Empty,
-					new HistoryType(callInformation.CallType == CallTypes.OutboundCall ? SystemHistoryType.OutboundPhoneCall : SystemHistoryType.InboundPhoneCall),
+					new HistoryType(callInformation.CallType == CallTypes.Outbound ? SystemHistoryType.OutboundPhoneCall : SystemHistoryType.InboundPhoneCall),
 					false,
 					callInformation.Start,
 					callInformation.End,

@@ -76,7 +76,7 @@ namespace RALSALIX.CRM
 
             if ( telephone == this.getFieldValue( fieldArray, "phone_home" ) )
             {
-                return PhoneTypes.Private;
+                return PhoneTypes.Home;
             }
 
             if ( telephone == this.getFieldValue( fieldArray, "phone_mobile" ) )

@@ -35,7 +35,7 @@ namespace RALSALIX.CRM
 
             if ( telephone == this.getFieldValue( fieldArray, "phone_home" ) )
             {
-                return PhoneTypes.Private;
+                return PhoneTypes.Home;
             }
 
             if ( telephone == this.getFieldValue( fieldArray, "phone_mobile" ) )

@@ -194,9 +194,9 @@ namespace RALSALIX.CRM
                 // value opens neither.
                 if ( configurationManager.GetValue( "SugarCRM Plug-in", "OpenCallLogOnCallStart", "F" ) == "T" )
                 {
-                    // The state is ConnectionInProgess, so openCallLog uses the fixed 15 minutes
+                    // The state is NotAnswered, so openCallLog uses the fixed 15 minutes
                     // and never subtracts from DateTime.MaxValue.
-                    this.openCallLog( extendedContact, CallTypes.Incoming, CallStates.ConnectionInProgess, DateTime.Now, DateTime.MaxValue );
+                    this.openCallLog( extendedContact, CallTypes.Inbound, CallStates.NotAnswered, DateTime.Now, DateTime.MaxValue );
                 }
                 return extendedContact.Contact;
             }
@@ -268,12 +268,12 @@ namespace RALSALIX.CRM
         {
             string url = soap.Url.Replace( "soap.php", "index.php" ) + "?module=Calls&action=EditView&return_module=Calls&return_action=DetailView";
 
-            url += ( callType == CallTypes.Incoming ) ? "&direction=Inbound" : "&direction=Outbound";
+            url += ( callType == CallTypes.Inbound ) ? "&direction=Inbound" : "&direction=Outbound";
             // The start is formatted as DD-MM-YYYY, then a URL-encoded space, then HH:MM in
             // 24-hour time.
             url += string.Format( "&date_start={0:D2}-{1:D2}-{2:D4}%20{3:D2}:{4:D2}", startDt.Day, startDt.Month, startDt.Year, startDt.Hour, startDt.Minute );
 
-            if ( callState == CallStates.Talking )
+            if ( callState == CallStates.Answered )
             {
                 TimeSpan duration = endDt - startDt;
                 // Only the TimeSpan.Hours component is sent. Minutes round down to 45 or 30, and
@@ -360,7 +360,7 @@ namespace RALSALIX.CRM
                 case PhoneTypes.Business:
                     contactFields.Add( this.createNameValue( "phone_work", contact.Phone.Number ) );
                     break;
-                case PhoneTypes.Private:
+                case PhoneTypes.Home:
                     contactFields.Add( this.createNameValue( "phone_home", contact.Phone.Number ) );
                     break;
                 case PhoneTypes.Mobile:
