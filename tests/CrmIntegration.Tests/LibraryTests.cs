@@ -95,7 +95,7 @@ namespace CrmIntegration.Tests
 
             WhileModal(() =>
             {
-                Form messageBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is LicenseActivationForm));
+                Form messageBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
                 if (messageBox != null)
                 {
                     shownError = messageBox.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(messageBox) as string;

@@ -32,8 +32,18 @@ namespace CrmIntegration.Tests
                 folder = Path.GetDirectoryName(folder);
             }
             RepositoryRoot = folder;
-            AppData = Path.Combine(Path.GetTempPath(), "crm-tests-" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", AppData);
+            AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            // The user's own settings come back when the tests end.
+            string settingsFile = new ConfigurationManager("3CX CRM Integration.ini").FilePath;
+            string[] userSettings = File.Exists(settingsFile) ? File.ReadAllLines(settingsFile) : null;
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+            {
+                File.Delete(settingsFile);
+                if (userSettings != null)
+                {
+                    File.WriteAllLines(settingsFile, userSettings);
+                }
+            };
             Registry.LocalMachine.CreateSubKey(@"Software\3CX\CRM").SetValue("InstallPath", InstallPath);
         }
 
