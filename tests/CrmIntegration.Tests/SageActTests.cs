@@ -220,5 +220,66 @@ namespace CrmIntegration.Tests
             Assert.True(activationFormOpened);
             form.Close();
         }
+
+        [Fact]
+        public void ProgramRelaysCallsToThePlugin()
+        {
+            StringWriter output = new StringWriter();
+            SOLLAVEX.CRM.Program program = new SOLLAVEX.CRM.Program(plugin, output);
+            foreach (string line in new[] { "arrive 5551234567 I c1", "connect I c1", "end I c1", "arrive 999 O c2", "end O c2", "menu Sales queue" })
+            {
+                Assert.True(program.Execute(line));
+            }
+            Assert.False(program.Execute("quit"));
+
+            Assert.Equal(new[] { "Caller 5551234567: Ann Lee, Acme Inc, Business", "Call c1 answered.", "Call c1 ended.", "Call c1 stored.",
+                                 "Nobody was found for 999.", "Call c2 ended.", "Error: The contact could not be found in Sage ACT!.", "Menu selected: Sales queue" },
+                         output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Contains("CONTACTID=" + annId + "\nTYPE=InboundPhoneCall\n", File.ReadAllText(database));
+        }
+
+        [Fact]
+        public void ProgramShowsCreatesReportsAndConfigures()
+        {
+            StringWriter output = new StringWriter();
+            SOLLAVEX.CRM.Program program = new SOLLAVEX.CRM.Program(plugin, output);
+            Process act = StartProcess("mono", "\"" + Path.Combine(InstallPath, "ActHost.exe") + "\" \"" + Path.Combine(InstallPath, "RALSALIX.CRM.SageAct.dll") + "\" \"" + Path.Combine(TempFolder, "ActSample.pad") + "\" \"Chris Huffman\" \"\"", "ACT! is running");
+            try
+            {
+                program.Execute("show 5551234567");
+                Assert.Equal("ACT! shows contact Ann Lee (" + annId + ")", act.StandardOutput.ReadLine());
+            }
+            finally
+            {
+                act.StandardInput.WriteLine("quit");
+                act.WaitForExit(20000);
+            }
+            program.Execute("create Zoe Quinn Qco CEO zoe@q.example \"2 High St\" 7778889999 Mobile");
+            program.Execute("status");
+            Form form = program.CreateConfigurationForm();
+            form.Show();
+            Find<MaskedTextBox>(form, "txtMaxCompareLength").Text = "9";
+            ((Button)form.AcceptButton).PerformClick();
+            program.Execute("quit");
+
+            Assert.Equal("Sage ACT!", form.Text);
+            Assert.Equal("9", Settings.GetValue("SageAct Plug-in", "MaxCompareLength", ""));
+            Assert.Contains("BUSINESS_LINE1=2 High St\nMOBILE_PHONE=7778889999\n", File.ReadAllText(database));
+            Assert.StartsWith("Status: working. Trial version, it expires on ", output.ToString());
+        }
+
+        [Fact]
+        public void ProgramAnswersATypingMistakeWithTheUsage()
+        {
+            StringWriter output = new StringWriter();
+            SOLLAVEX.CRM.Program program = new SOLLAVEX.CRM.Program(plugin, output);
+
+            Assert.True(program.Execute("dial 555"));
+            Assert.True(program.Execute("arrive 555 I"));
+            Assert.True(program.Execute(""));
+            program.Execute("quit");
+
+            Assert.Equal(2, output.ToString().Split(new[] { "Commands: arrive NUMBER I|O CALLID" }, StringSplitOptions.None).Length - 1);
+        }
     }
 }

@@ -205,5 +205,34 @@ namespace CrmIntegration.Tests
             Assert.Equal("email2", Settings.GetValue("SugarCRM Plug-in", "FieldMappingCustomEMail", ""));
             Assert.Equal(Path.Combine(RepositoryRoot, "stubs", "record-url.sh"), Settings.GetValue("SugarCRM Plug-in", "CustomBrowser", ""));
         }
+
+        [Fact]
+        public void ProgramRelaysCallsAndDialRequestsToThePlugin()
+        {
+            StringWriter output = new StringWriter();
+            SOLLAVEX.CRM.Program program = new SOLLAVEX.CRM.Program(plugin, output);
+            plugin.Start();
+            foreach (string line in new[] { "arrive 5551234567 O c1", "connect O c1", "end O c1", "arrive 99 I c2", "show 5551234567", "create Zoe Quinn Qco CEO zoe@q.example \"2 High St\" 7778889999 Mobile", "status" })
+            {
+                Assert.True(program.Execute(line));
+            }
+            new WebClient().DownloadString("http://localhost:" + outboundCallsPort + "/?type=lead&phone_type=phone_mobile&id=l-kim");
+            Form form = program.CreateConfigurationForm();
+            form.Show();
+            Find<MaskedTextBox>(form, "txtTimeout").Text = "30";
+            ((Button)form.AcceptButton).PerformClick();
+            program.Execute("quit");
+
+            string[] lines = output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "Caller 5551234567: Ann Lee, Acme Inc, Business", "Call c1 answered.", "Call c1 ended.", "Call c1 stored.", "Nobody was found for 99." }, lines.Take(5));
+            Assert.StartsWith("Status: working. Trial version, it expires on ", lines[5]);
+            Assert.Equal("Dial request: +1 (444) 555-6666 (Kim Park, Initech, Mobile)", lines[6]);
+            string[] urls = openedUrls(3);
+            Assert.Contains("&direction=Outbound&", urls[0]);
+            Assert.EndsWith("&action=DetailView&record=c-ann", urls[1]);
+            Assert.Contains("module=Contacts&action=EditView", urls[2]);
+            Assert.Equal("SugarCRM", form.Text);
+            Assert.Equal("30", Settings.GetValue("SugarCRM Plug-in", "ConnectionTimeout", ""));
+        }
     }
 }
