@@ -40,23 +40,10 @@ namespace Act.Framework.Contacts
 		}
 	}
 
-	public class ContactList
+	public class ContactList : List<Contact>
 	{
-		private List<Contact> contacts;
-
-		internal ContactList(List<Contact> contacts)
+		internal ContactList(IEnumerable<Contact> contacts) : base(contacts)
 		{
-			this.contacts = contacts;
-		}
-
-		public int Count
-		{
-			get { return contacts.Count; }
-		}
-
-		public Contact this[int index]
-		{
-			get { return contacts[index]; }
 		}
 	}
 
@@ -146,23 +133,10 @@ namespace Act.Framework.Companies
 		}
 	}
 
-	public class CompanyList
+	public class CompanyList : List<Company>
 	{
-		private List<Company> companies;
-
-		internal CompanyList(List<Company> companies)
+		internal CompanyList(IEnumerable<Company> companies) : base(companies)
 		{
-			this.companies = companies;
-		}
-
-		public int Count
-		{
-			get { return companies.Count; }
-		}
-
-		public Company this[int index]
-		{
-			get { return companies[index]; }
 		}
 	}
 

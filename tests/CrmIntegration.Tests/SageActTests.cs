@@ -31,11 +31,6 @@ namespace CrmIntegration.Tests
             plugin.Stop();
         }
 
-        private static string describe(SOLLAVEX.CRM.Contact contact)
-        {
-            return contact == null ? null : contact.FirstName + " " + contact.LastName + "/" + contact.Company + "/" + contact.Phone.Number + "/" + contact.Phone.Type;
-        }
-
         [Fact]
         public void StartLogsOnByPadFileOrByServerAndDatabase()
         {

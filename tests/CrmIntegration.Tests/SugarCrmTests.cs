@@ -40,11 +40,6 @@ namespace CrmIntegration.Tests
             server.Kill();
         }
 
-        private static string describe(SOLLAVEX.CRM.Contact contact)
-        {
-            return contact == null ? null : contact.FirstName + " " + contact.LastName + "/" + contact.Company + "/" + contact.Phone.Number + "/" + contact.Phone.Type;
-        }
-
         /// <summary>
         /// The URLs the browser stand-in opened, once there are count of them.
         /// </summary>

@@ -60,6 +60,11 @@ namespace CrmIntegration.Tests
         {
         }
 
+        protected static string describe(SOLLAVEX.CRM.Contact contact)
+        {
+            return contact == null ? null : contact.FirstName + " " + contact.LastName + "/" + contact.Company + "/" + contact.Phone.Number + "/" + contact.Phone.Type;
+        }
+
         public static int FreePort()
         {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
