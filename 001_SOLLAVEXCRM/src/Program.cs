@@ -140,7 +140,7 @@ namespace SOLLAVEX.CRM
                     CallNotificationManager.OnMenuSelection -= menuSelected;
                     return false;
                 default:
-                    if (words[0] == "menu")
+                    if (words[0] == "menu" && words.Count > 1)
                     {
                         phoneSystem.NotifyMenuSelection(line.Trim().Substring(4).Trim());
                     }

@@ -271,10 +271,11 @@ namespace CrmIntegration.Tests
 
             Assert.True(program.Execute("dial 555"));
             Assert.True(program.Execute("arrive 555 I"));
+            Assert.True(program.Execute("menu"));
             Assert.True(program.Execute(""));
             program.Execute("quit");
 
-            Assert.Equal(2, output.ToString().Split(new[] { "Commands: arrive NUMBER I|O CALLID" }, StringSplitOptions.None).Length - 1);
+            Assert.Equal(3, output.ToString().Split(new[] { "Commands: arrive NUMBER I|O CALLID" }, StringSplitOptions.None).Length - 1);
         }
     }
 }
