@@ -31,6 +31,14 @@ namespace CrmIntegration.Tests
             plugin.Stop();
         }
 
+        /// <summary>
+        /// The ACT! stand-in with this plug-in, logged on to the test's database.
+        /// </summary>
+        private Process startAct()
+        {
+            return StartProcess("mono", "\"" + Path.Combine(InstallPath, "ActHost.exe") + "\" \"" + Path.Combine(InstallPath, "RALSALIX.CRM.SageAct.dll") + "\" \"" + Path.Combine(TempFolder, "ActSample.pad") + "\" \"Chris Huffman\" \"\"", "ACT! is running");
+        }
+
         [Fact]
         public void StartLogsOnByPadFileOrByServerAndDatabase()
         {
@@ -107,7 +115,7 @@ namespace CrmIntegration.Tests
         [Fact]
         public void ShowRecordReachesActOverRemoting()
         {
-            Process act = StartProcess("mono", "\"" + Path.Combine(InstallPath, "ActHost.exe") + "\" \"" + Path.Combine(InstallPath, "RALSALIX.CRM.SageAct.dll") + "\" \"" + Path.Combine(TempFolder, "ActSample.pad") + "\" \"Chris Huffman\" \"\"", "ACT! is running");
+            Process act = startAct();
             try
             {
                 plugin.ShowContactRecord(plugin.GetContactInformation("5551234567"));
@@ -238,7 +246,7 @@ namespace CrmIntegration.Tests
         {
             StringWriter output = new StringWriter();
             SOLLAVEX.CRM.Program program = new SOLLAVEX.CRM.Program(plugin, output);
-            Process act = StartProcess("mono", "\"" + Path.Combine(InstallPath, "ActHost.exe") + "\" \"" + Path.Combine(InstallPath, "RALSALIX.CRM.SageAct.dll") + "\" \"" + Path.Combine(TempFolder, "ActSample.pad") + "\" \"Chris Huffman\" \"\"", "ACT! is running");
+            Process act = startAct();
             try
             {
                 program.Execute("show 5551234567");
