@@ -255,7 +255,7 @@ namespace RALSALIX.CRM
         {
             lock (lockObj)
             {
-                string readServer = configurationManager.GetValue("SugarCRM Plug-in", "Server", "");
+                string readServer = configurationManager.GetValue("SugarCRM Plug-in", "SugarCrmUrl", "");
                 int readPort = 80;
                 int.TryParse(configurationManager.GetValue("SugarCRM Plug-in", "Port", "80"), out readPort);
                 string readUserName = configurationManager.GetValue("SugarCRM Plug-in", "UserName", "");

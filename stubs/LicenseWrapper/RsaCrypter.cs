@@ -9,7 +9,7 @@ namespace _3CXLicenseWrapper
 {
 	public class RsaCrypter
 	{
-		private const string keyContainerName = "3CX CRM Integration";
+		private const string keyContainerName = "CRM Integration";
 
 		private RSACryptoServiceProvider createProvider()
 		{

@@ -22,7 +22,7 @@ namespace CrmIntegration.Tests
         public SugarCrmTests()
         {
             int port = FreePort();
-            server = StartProcess("python3", "\"" + Path.Combine(RepositoryRoot, "stubs", "sugarcrm", "sugarcrm_server.py") + "\" --port " + port, "SugarCRM stand-in");
+            server = startServer(port, "");
             urlLog = Path.Combine(TempFolder, "urls.txt");
             Environment.SetEnvironmentVariable("URL_LOG", urlLog);
             Settings.SetValue("SugarCRM Plug-in", "SugarCrmUrl", "http://localhost:" + port + "/index.php");
@@ -38,6 +38,11 @@ namespace CrmIntegration.Tests
         {
             plugin.Stop();
             server.Kill();
+        }
+
+        private static Process startServer(int port, string arguments)
+        {
+            return StartProcess("python3", "\"" + Path.Combine(RepositoryRoot, "stubs", "sugarcrm", "sugarcrm_server.py") + "\" --port " + port + arguments, "SugarCRM stand-in");
         }
 
         /// <summary>
@@ -65,6 +70,28 @@ namespace CrmIntegration.Tests
             plugin.Start();
             plugin.ReloadConfiguration();
             Assert.Equal("Ann Lee/Acme Inc/555-123-4567/Business", describe(plugin.GetContactInformation("5551234567")));
+        }
+
+        [Fact]
+        public void ReloadWithAChangedUrlLooksUpOnTheNewServer()
+        {
+            plugin.Start();
+            string data = Path.Combine(TempFolder, "other.json");
+            File.WriteAllText(data, "{\"users\": {\"sally\": \"sugar\"}, \"contacts\": [{\"id\": \"c-zed\", \"first_name\": \"Zed\", \"last_name\": \"Ray\", \"phone_work\": \"222-333-4444\"}]}");
+            int port = FreePort();
+            Process other = startServer(port, " --data \"" + data + "\"");
+            try
+            {
+                Settings.SetValue("SugarCRM Plug-in", "SugarCrmUrl", "http://localhost:" + port + "/index.php");
+                plugin.ReloadConfiguration();
+                Assert.Equal("Zed Ray//222-333-4444/Business", describe(plugin.GetContactInformation("2223334444")));
+                Assert.Null(plugin.GetContactInformation("5551234567"));
+            }
+            finally
+            {
+                plugin.Stop();
+                other.Kill();
+            }
         }
 
         [Fact]
