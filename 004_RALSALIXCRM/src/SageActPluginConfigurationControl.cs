@@ -43,7 +43,8 @@ namespace RALSALIX.CRM
 			// Only the password is written with the encrypted setter. Loading must read it back
 			// with GetCryptedValue.
 			configurationManager.SetCryptedValue("SageAct Plug-in", "Password", txtPassword.Text);
-			configurationManager.SetValue("SageAct Plug-in", "MaxCompareLength", txtMaxCompareLength.Text);
+			// An emptied field is saved as the default 7, since loading converts the value to a number.
+			configurationManager.SetValue("SageAct Plug-in", "MaxCompareLength", txtMaxCompareLength.Text.Trim() == "" ? "7" : txtMaxCompareLength.Text);
 
 			// Both orders are reset first, so a source that is no longer in the list is saved as
 			// -1. Loading treats -1 as unchecked.
@@ -248,6 +249,8 @@ namespace RALSALIX.CRM
 			{
 				lookupOrderListBox.Items.Remove(contactsText);
 			}
+			// The list changed under the selection, so the move buttons are set again.
+			lookupOrderListBox_SelectedIndexChanged(sender, e);
 
 			notifyControlChanged();
 		}
@@ -262,6 +265,8 @@ namespace RALSALIX.CRM
 			{
 				lookupOrderListBox.Items.Remove(companiesText);
 			}
+			// The list changed under the selection, so the move buttons are set again.
+			lookupOrderListBox_SelectedIndexChanged(sender, e);
 
 			notifyControlChanged();
 		}

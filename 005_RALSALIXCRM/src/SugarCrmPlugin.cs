@@ -62,19 +62,23 @@ namespace RALSALIX.CRM
                                 if (OnOutboundCallRequest != null)
                                 {
                                     Contact contact = null;
-                                    switch (dstEntityType)
+                                    // the session is shared with the plug-in's calls, which hold the lock while they use it
+                                    lock (lockObj)
                                     {
-                                        case "account":
-                                            contact = session.GetContactInformationByAccountId(srcPhoneType, dstEntityId);
-                                            break;
-                                        case "contact":
-                                            contact = session.GetContactInformationByContactId(srcPhoneType, dstEntityId);
-                                            break;
-                                        case "lead":
-                                            contact = session.GetContactInformationByLeadId(srcPhoneType, dstEntityId);
-                                            break;
-                                        default:
-                                            throw new ApplicationException(string.Format(LocalizedResourceManager.GetString("SugarCRM Plugin", "SugarCrmPlugin.Error.InvalidEntityType"), dstEntityType));
+                                        switch (dstEntityType)
+                                        {
+                                            case "account":
+                                                contact = session.GetContactInformationByAccountId(srcPhoneType, dstEntityId);
+                                                break;
+                                            case "contact":
+                                                contact = session.GetContactInformationByContactId(srcPhoneType, dstEntityId);
+                                                break;
+                                            case "lead":
+                                                contact = session.GetContactInformationByLeadId(srcPhoneType, dstEntityId);
+                                                break;
+                                            default:
+                                                throw new ApplicationException(string.Format(LocalizedResourceManager.GetString("SugarCRM Plugin", "SugarCrmPlugin.Error.InvalidEntityType"), dstEntityType));
+                                        }
                                     }
 
                                     if (contact == null)

@@ -252,12 +252,13 @@ namespace RALSALIX.CRM
 		public override void Save()
 		{
 			configurationManager.SetValue("SugarCRM Plug-in", "SugarCrmUrl", txtSugarCrmUrl.Text);
-			configurationManager.SetValue("SugarCRM Plug-in", "ConnectionTimeout", txtTimeout.Text);
+			// an emptied number field is saved as its default, since it is read back as a number
+			configurationManager.SetValue("SugarCRM Plug-in", "ConnectionTimeout", txtTimeout.Text.Trim() == "" ? "20" : txtTimeout.Text);
 			configurationManager.SetValue("SugarCRM Plug-in", "UserName", txtUserName.Text);
 			configurationManager.SetCryptedValue("SugarCRM Plug-in", "Password", txtPassword.Text);
 			configurationManager.SetValue("SugarCRM Plug-in", "SendPassworkInPlainText", ((chkSendPasswordInPlainText.Checked) ? "True" : "False"));
 
-			configurationManager.SetValue("SugarCRM Plug-in", "MaxCompareLength", txtMaxCompareLength.Text);
+			configurationManager.SetValue("SugarCRM Plug-in", "MaxCompareLength", txtMaxCompareLength.Text.Trim() == "" ? "7" : txtMaxCompareLength.Text);
 
 			// set all default order values
 			configurationManager.SetValue("SugarCRM Plug-in", "LookupContactsOrder", "-1");
@@ -362,6 +363,8 @@ namespace RALSALIX.CRM
 				// remove from the lookup order
 				lookupOrderListBox.Items.Remove(contactsText);
 			}
+			// set the move buttons for the changed list
+			lookupOrderListBox_SelectedIndexChanged(sender, e);
 			notifyControlChanged();
 		}
 
@@ -377,6 +380,8 @@ namespace RALSALIX.CRM
 				// remove from the lookup order
 				lookupOrderListBox.Items.Remove(leadsText);
 			}
+			// set the move buttons for the changed list
+			lookupOrderListBox_SelectedIndexChanged(sender, e);
 			notifyControlChanged();
 		}
 
@@ -392,6 +397,8 @@ namespace RALSALIX.CRM
 				// remove from the lookup order
 				lookupOrderListBox.Items.Remove(accountsText);
 			}
+			// set the move buttons for the changed list
+			lookupOrderListBox_SelectedIndexChanged(sender, e);
 			notifyControlChanged();
 		}
 

@@ -46,6 +46,7 @@ namespace RALSALIX.CRM
             byte[] clearText = System.Text.Encoding.Default.GetBytes( text );
 
             byte[] encodedText = md5.ComputeHash( clearText );
+            md5.Dispose();
 
             return convertToHexadecimal( encodedText );
         }
@@ -130,6 +131,8 @@ namespace RALSALIX.CRM
                 // this check passes.
                 if ( Convert.ToInt32( errorValue.number ) != 0 )
                 {
+                    // A failed login holds no session, so later calls throw NotLoggedIn.
+                    loginResult = null;
                     throw new ApplicationException( errorValue.description );
                 }
             }

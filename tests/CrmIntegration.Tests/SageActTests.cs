@@ -197,6 +197,8 @@ namespace CrmIntegration.Tests
             Find<Button>(control, "moveDownButton").PerformClick();
             Find<Button>(control, "moveUpButton").PerformClick();
             Find<CheckBox>(control, "chkLookupCompanies").Checked = false;
+            Assert.False(Find<Button>(control, "moveDownButton").Enabled);
+            Find<MaskedTextBox>(control, "txtMaxCompareLength").Text = "";
             Find<TabControl>(control, "mainTabControl").SelectedIndex = 0;
             Find<ComboBox>(control, "comboLoginType").SelectedIndex = 0;
             Find<TextBox>(control, "txtPassword").Text = "secret";
@@ -204,7 +206,7 @@ namespace CrmIntegration.Tests
 
             Assert.Equal("T", Settings.GetValue("SageAct Plug-in", "IsLocalLogin", ""));
             Assert.Equal("secret", Settings.GetCryptedValue("SageAct Plug-in", "Password", ""));
-            Assert.Equal("5", Settings.GetValue("SageAct Plug-in", "MaxCompareLength", ""));
+            Assert.Equal("7", Settings.GetValue("SageAct Plug-in", "MaxCompareLength", ""));
             Assert.Equal("0", Settings.GetValue("SageAct Plug-in", "LookupContactsOrder", ""));
             Assert.Equal("-1", Settings.GetValue("SageAct Plug-in", "LookupCompaniesOrder", ""));
 

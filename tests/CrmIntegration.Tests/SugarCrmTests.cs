@@ -182,6 +182,10 @@ namespace CrmIntegration.Tests
             Assert.Contains("Error making the call: The contact record could not be found.", browser.DownloadString(url + "?type=contact&phone_type=phone_work&id=nobody"));
             Assert.Contains("Error making the call: The record has no number for this phone.", browser.DownloadString(url + "?type=lead&phone_type=phone_fax&id=l-kim"));
             Assert.Contains("Error making the call: Invalid request format.", browser.DownloadString(url + "?type=contact"));
+
+            Settings.SetCryptedValue("SugarCRM Plug-in", "Password", "wrong");
+            Assert.Throws<ApplicationException>(() => plugin.ReloadConfiguration());
+            Assert.Contains("Error making the call: Not logged in to SugarCRM.", browser.DownloadString(url + "?type=contact&phone_type=phone_work&id=c-ann"));
         }
 
         [Fact]
@@ -210,6 +214,12 @@ namespace CrmIntegration.Tests
             Assert.Equal("email2", Find<TextBox>(control, "txtMapCustomEMail").Text);
 
             Find<CheckBox>(control, "chkLookupAccounts").Checked = false;
+            Find<ListBox>(control, "lookupOrderListBox").SelectedIndex = 0;
+            Find<CheckBox>(control, "chkLookupLeads").Checked = false;
+            Assert.False(Find<Button>(control, "moveDownButton").Enabled);
+            Find<CheckBox>(control, "chkLookupLeads").Checked = true;
+            Find<MaskedTextBox>(control, "txtMaxCompareLength").Text = "";
+            Find<MaskedTextBox>(control, "txtTimeout").Text = "";
             Find<CheckBox>(control, "chkSendPasswordInPlainText").Checked = true;
             Find<CheckBox>(control, "chkBoxOpenCallLog").Checked = true;
             Find<ComboBox>(control, "comboMapEMail").SelectedItem = "email1";
@@ -220,6 +230,8 @@ namespace CrmIntegration.Tests
             Assert.Equal("new", Settings.GetCryptedValue("SugarCRM Plug-in", "Password", ""));
             Assert.Equal("True", Settings.GetValue("SugarCRM Plug-in", "SendPassworkInPlainText", ""));
             Assert.Equal("T", Settings.GetValue("SugarCRM Plug-in", "OpenCallLogOnCallStart", ""));
+            Assert.Equal("7", Settings.GetValue("SugarCRM Plug-in", "MaxCompareLength", ""));
+            Assert.Equal("20", Settings.GetValue("SugarCRM Plug-in", "ConnectionTimeout", ""));
             Assert.Equal("-1", Settings.GetValue("SugarCRM Plug-in", "LookupAccountsOrder", ""));
             Assert.Equal("0", Settings.GetValue("SugarCRM Plug-in", "LookupContactsOrder", ""));
             Assert.Equal("1", Settings.GetValue("SugarCRM Plug-in", "LookupLeadsOrder", ""));
