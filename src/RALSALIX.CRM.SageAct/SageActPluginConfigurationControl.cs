@@ -134,14 +134,14 @@ namespace RALSALIX.CRM
 				txtPassword.Text = configurationManager.GetCryptedValue("SageAct Plug-in", "Password", "");
 				// Convert.ToInt32 throws on text that is not a number. The catch below then shows
 				// the error, and every value after this point keeps its designer default.
-				int maxCompareLenth = Convert.ToInt32(configurationManager.GetValue("SageAct Plug-in", "MaxCompareLength", "7"));
+				int maxCompareLength = Convert.ToInt32(configurationManager.GetValue("SageAct Plug-in", "MaxCompareLength", "7"));
 				// Stored values below 5 are raised to 5. The default is 7, and the "99" mask
 				// limits entry to two digits.
-				if (maxCompareLenth < 5)
+				if (maxCompareLength < 5)
 				{
-					maxCompareLenth = 5;
+					maxCompareLength = 5;
 				}
-				txtMaxCompareLength.Text = maxCompareLenth.ToString();
+				txtMaxCompareLength.Text = maxCompareLength.ToString();
 
 				int lookupContactsOrder = Convert.ToInt32(configurationManager.GetValue("SageAct Plug-in", "LookupContactsOrder", "0"));
 				int lookupCompaniesOrder = Convert.ToInt32(configurationManager.GetValue("SageAct Plug-in", "LookupCompaniesOrder", "1"));

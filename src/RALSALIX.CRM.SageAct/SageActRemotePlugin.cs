@@ -27,15 +27,15 @@ namespace RALSALIX.CRM
 				if (softKey == null)
 					throw new ApplicationException("3CX CRM Integration could not be detected.");
 				LocalizedResourceManager.StartupPath = softKey.GetValue("InstallPath") as string;
-				BinaryServerFormatterSinkProvider props = new BinaryServerFormatterSinkProvider();
-				props.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
-				IDictionary ht = new Hashtable();
-				ht.Add("port", 0);
-				ht.Add("name", string.Empty);
-				ht.Add("bindTo", "127.0.0.1");
-				ht.Add("machineName", "127.0.0.1");
-				ht.Add("rejectRemoteRequests", true);
-				channel = new TcpChannel(ht, null, props);
+				BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
+				serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
+				IDictionary properties = new Hashtable();
+				properties.Add("port", 0);
+				properties.Add("name", string.Empty);
+				properties.Add("bindTo", "127.0.0.1");
+				properties.Add("machineName", "127.0.0.1");
+				properties.Add("rejectRemoteRequests", true);
+				channel = new TcpChannel(properties, null, serverProvider);
 				ChannelServices.RegisterChannel(channel, false);
 				RemotingConfiguration.RegisterWellKnownServiceType(typeof(SageActServiceProvider), "SageActServiceProvider", WellKnownObjectMode.SingleCall);
 				configurationManager.SetValue("SageAct Plug-in", "ChannelUri", (channel.ChannelData as ChannelDataStore).ChannelUris[0]);
@@ -91,7 +91,7 @@ namespace RALSALIX.CRM
 
 		public void ShowContactRecord(string contactId)
 		{
-			ActApplication application = RALSALIX.CRM.SageActServiceProvider.RemotePluginInstance.GetActApplication();
+			ActApplication application = RemotePluginInstance.GetActApplication();
 			ContactManager contactManager = application.ActFramework.Contacts;
 
 			// Setup search to find contact
@@ -105,7 +105,7 @@ namespace RALSALIX.CRM
 
 		public void ShowCompanyRecord(string companyId)
 		{
-			ActApplication application = RALSALIX.CRM.SageActServiceProvider.RemotePluginInstance.GetActApplication();
+			ActApplication application = RemotePluginInstance.GetActApplication();
 			CompanyManager companyManager = application.ActFramework.Companies;
 
 			// Setup search to find company
