@@ -117,7 +117,7 @@ namespace RALSALIX.CRM
 		/// <returns>Icon.</returns>
 		public Icon GetIcon()
 		{
-			return (Icon)Properties.Resources.SageAct;
+			return Properties.Resources.SageAct;
 		}
 
 		/// <summary>

@@ -99,51 +99,51 @@ namespace RALSALIX.CRM
         /// </summary>
         protected override string[] getColumns()
         {
-            List<string> invalidDuplicates = new List<string>();
-            invalidDuplicates.AddRange( new string[] {"id", 
-                                                      "primary_address_street",
-                                                      "primary_address_city",
-                                                      "primary_address_state",
-                                                      "primary_address_postalcode",
-                                                      "primary_address_country",
-                                                      "phone_home",
-                                                      "phone_mobile",
-                                                      "phone_work",
-                                                      "phone_other",
-                                                      "phone_fax",
-                                                      "assistant_phone"} );
+            List<string> columns = new List<string>();
+            columns.AddRange( new string[] {"id", 
+                                            "primary_address_street",
+                                            "primary_address_city",
+                                            "primary_address_state",
+                                            "primary_address_postalcode",
+                                            "primary_address_country",
+                                            "phone_home",
+                                            "phone_mobile",
+                                            "phone_work",
+                                            "phone_other",
+                                            "phone_fax",
+                                            "assistant_phone"} );
 
-            if ( !invalidDuplicates.Contains( this.firstNameColumnName ) )
+            if ( !columns.Contains( this.firstNameColumnName ) )
             {
-                invalidDuplicates.Add( this.firstNameColumnName );
+                columns.Add( this.firstNameColumnName );
             }
 
-            if ( !invalidDuplicates.Contains( this.lastNameColumnName ) )
+            if ( !columns.Contains( this.lastNameColumnName ) )
             {
-                invalidDuplicates.Add( this.lastNameColumnName );
+                columns.Add( this.lastNameColumnName );
             }
 
-            if ( !invalidDuplicates.Contains( this.accountNameColumnName ) )
+            if ( !columns.Contains( this.accountNameColumnName ) )
             {
-                invalidDuplicates.Add( this.accountNameColumnName );
+                columns.Add( this.accountNameColumnName );
             }
 
-            if ( !invalidDuplicates.Contains( this.titleColumnName ) )
+            if ( !columns.Contains( this.titleColumnName ) )
             {
-                invalidDuplicates.Add( this.titleColumnName );
+                columns.Add( this.titleColumnName );
             }
 
-            if ( !invalidDuplicates.Contains( this.emailColumnName ) )
+            if ( !columns.Contains( this.emailColumnName ) )
             {
-                invalidDuplicates.Add( this.emailColumnName );
+                columns.Add( this.emailColumnName );
             }
 
-            if ( !invalidDuplicates.Contains( this.addressColumnName ) )
+            if ( !columns.Contains( this.addressColumnName ) )
             {
-                invalidDuplicates.Add( this.addressColumnName );
+                columns.Add( this.addressColumnName );
             }
 
-            return invalidDuplicates.ToArray();
+            return columns.ToArray();
         }
 
         #region Implementation of the public interface
@@ -231,11 +231,9 @@ namespace RALSALIX.CRM
                             // address parts are combined. Any other mapping is read as one field.
                             string address = addressColumnName == "primary_address_street" ? this.getAddressText( this.getFieldValue( fieldArray, "primary_address_street" ), this.getFieldValue( fieldArray, "primary_address_city" ), this.getFieldValue( fieldArray, "primary_address_state" ), this.getFieldValue( fieldArray, "primary_address_postalcode" ), this.getFieldValue( fieldArray, "primary_address_country" ) ) : getFieldValue( fieldArray, addressColumnName );
 
-                            ExtendedContact result = new ExtendedContact( new Contact( firstName, lastName, company, jobTitle, email, address, new Phone( telephone, this.getPhoneType( telephone, fieldArray ) ), string.Empty ),
-                                                                           record.id,
-                                                                           ContactTypes.Contact );
-
-                            return result;
+                            return new ExtendedContact( new Contact( firstName, lastName, company, jobTitle, email, address, new Phone( telephone, this.getPhoneType( telephone, fieldArray ) ), string.Empty ),
+                                                        record.id,
+                                                        ContactTypes.Contact );
                         }
                     }
                 }

@@ -153,11 +153,9 @@ namespace RALSALIX.CRM
                             // newlines.
                             string address = this.getAddressText( this.getFieldValue( fieldArray, "primary_address_street" ), this.getFieldValue( fieldArray, "primary_address_city" ), this.getFieldValue( fieldArray, "primary_address_state" ), this.getFieldValue( fieldArray, "primary_address_postalcode" ), this.getFieldValue( fieldArray, "primary_address_country" ) );
 
-                            ExtendedContact result = new ExtendedContact( new Contact( firstName, lastName, company, jobTitle, email, address, new Phone( telephone, this.getPhoneType( telephone, fieldArray ) ), string.Empty ),
-                                                                           record.id,
-                                                                           ContactTypes.Lead );
-
-                            return result;
+                            return new ExtendedContact( new Contact( firstName, lastName, company, jobTitle, email, address, new Phone( telephone, this.getPhoneType( telephone, fieldArray ) ), string.Empty ),
+                                                        record.id,
+                                                        ContactTypes.Lead );
                         }
                     }
                 }

@@ -185,8 +185,8 @@ namespace RALSALIX.CRM
                         ReloadConfiguration();
 
                         tcpServer = new TcpServer();
-                        (tcpServer as AbsTcpServer).OnDataArrival += new AbsTcpServer.DataArrivalHandler(tcpServer_OnDataArrival);
-                        (tcpServer as AbsTcpServer).Listen(outboundCallsPort);
+                        tcpServer.OnDataArrival += new AbsTcpServer.DataArrivalHandler(tcpServer_OnDataArrival);
+                        tcpServer.Listen(outboundCallsPort);
                         isStarted = true;
                     }
                 }

@@ -268,8 +268,8 @@ namespace RALSALIX.CRM
 			for (int index = 0; index < lookupOrderListBox.Items.Count; index++)
 			{
 				// Each entry is matched by its text, and its list index becomes its stored
-				// position. Example: a list of leads then accounts stores leads 1? No: it stores
-				// leads 0, accounts 1 and contacts -1.
+				// position. Example: a list of leads then accounts stores leads 0, accounts 1 and
+				// contacts -1.
 				if (lookupOrderListBox.Items[index].ToString() == contactsText)
 				{
 					configurationManager.SetValue("SugarCRM Plug-in", "LookupContactsOrder", index.ToString());
